@@ -111,6 +111,7 @@ public static class Host
         Physics.gravity = new Vector3(0, -9.81f, 0);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         AudioListener.volume = 1;
+        QualitySettings.SetQualityLevel(0);
         Social.scores.Clear();
         Social.achievements.Clear();
         Store.paid = false;
