@@ -53,12 +53,15 @@ public class LevelEndTests : Level
     public void FinishOrFailInTheTemporaryLevelGoesToSelectRamp()
     {
         PlayerPrefs.SetInt("isPlayingTempLevel", 1);
-        Build();
-        car = Object.FindObjectOfType<RCC_CarControllerV3>().gameObject;
-        Host.Enter(fail.gameObject, car);
-        Host.Run(Host.step);
-        Assert.Equal("SelectRamp", Scene);
-        Assert.Equal(0, PlayerPrefs.GetInt("IsFailed"));
+        foreach (var trigger in new[] { "finish", "fail" })
+        {
+            Build();
+            car = Object.FindObjectOfType<RCC_CarControllerV3>().gameObject;
+            Host.Enter(trigger == "finish" ? finish.gameObject : fail.gameObject, car);
+            Host.Run(Host.step);
+            Assert.Equal("SelectRamp", Scene);
+            Assert.Equal(0, PlayerPrefs.GetInt("IsFailed") + PlayerPrefs.GetInt("IsCompleted"));
+        }
     }
 
     [Fact]

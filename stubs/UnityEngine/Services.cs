@@ -22,7 +22,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double now;
-        public static float time { get { return (float)now; } }
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1;
     }
@@ -30,7 +29,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Transform transform { get; internal set; }
-        public float distance { get; internal set; }
+        internal float distance;
     }
 
     public static class Physics
