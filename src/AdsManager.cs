@@ -5,24 +5,12 @@ using System.Collections;
 /// Interstitials, rewarded videos, toasts and store pages. Made in the menu and kept across scenes;
 /// a second copy destroys itself.
 /// </summary>
-public class AdsManager : MonoBehaviour
+public class AdsManager : PersistentService<AdsManager>
 {
-    public static AdsManager Instance;
     public float levelCompleteAdDelay;
     public int rewardCoins;
     public string moreGamesUrl;
     public string rateUrl;
-
-    void Awake()
-    {
-        if (Instance && Instance != this)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        Instance = this;
-        DontDestroyOnLoad(gameObject);
-    }
 
     public void SetStatusWithDelay(ReachedPage page, float delay = 0)
     {

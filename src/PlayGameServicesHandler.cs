@@ -3,22 +3,10 @@ using UnityEngine;
 /// <summary>
 /// Reports to the games service through Social. Made in the menu and kept across scenes.
 /// </summary>
-public class PlayGameServicesHandler : MonoBehaviour
+public class PlayGameServicesHandler : PersistentService<PlayGameServicesHandler>
 {
-    public static PlayGameServicesHandler Instance;
     public string leaderboardId;
     public string[] achievementIds;
-
-    void Awake()
-    {
-        if (Instance && Instance != this)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        Instance = this;
-        DontDestroyOnLoad(gameObject);
-    }
 
     public void ShowAcheivements()
     {

@@ -4,21 +4,9 @@ using UnityEngine;
 /// In-app purchases. A product is granted only when the store answers paid. Made in the menu and
 /// kept across scenes.
 /// </summary>
-public class Purchaser : MonoBehaviour
+public class Purchaser : PersistentService<Purchaser>
 {
-    public static Purchaser Instance;
     public ProductID[] products;
-
-    void Awake()
-    {
-        if (Instance && Instance != this)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        Instance = this;
-        DontDestroyOnLoad(gameObject);
-    }
 
     /// <summary>
     /// 0 no ads, 2 every character, 3 every vehicle, 8 all of those and every ramp, 9 the next ramp.

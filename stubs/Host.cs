@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop and scene files: the host (the example or a test)
-// builds a scene's objects in code, runs frames over a span of time, presses keys, enters
-// triggers and gives focus. Awake, OnEnable/OnDisable, Start, Update, Invoke and coroutines run
+// builds a scene's objects in code, runs frames over a span of time, enters triggers and
+// gives focus. Awake, OnEnable/OnDisable, Start, Update, Invoke and coroutines run
 // in the order Unity runs them; a scene load destroys the old scene's objects.
 using System;
 using System.Collections;
@@ -80,9 +80,6 @@ public static class Host
             Frame();
     }
 
-    /// <summary>The key reads as pressed down during the next frame.</summary>
-    public static void Press(KeyCode key) { Input.down.Add(key); }
-
     public static void Enter(GameObject trigger, GameObject other)
     {
         if (trigger.activeInHierarchy)
@@ -103,7 +100,6 @@ public static class Host
         invocations.Clear();
         routines.Clear();
         requests.Clear();
-        Input.down.Clear();
         PlayerPrefs.values.Clear();
         scene = "";
         Time.now = 0;
@@ -149,7 +145,6 @@ public static class Host
             routines.Remove(r);
             Resume(r);
         }
-        Input.down.Clear();
     }
 
     static bool Live(MonoBehaviour mb) { return mb && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy; }

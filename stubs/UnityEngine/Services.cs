@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine services (UnityEngine): PlayerPrefs kept in memory, Time, Physics
-// with boxes, Input for keys the host presses, Application, audio and quality settings, Debug
+// with boxes, Input with no key down, Application, audio and quality settings, Debug
 // and Gizmos, as much as the game's scripts call. Debug prints to standard output.
 using System.Collections.Generic;
 using System.Linq;
@@ -63,12 +63,12 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, E, S }
+    public enum KeyCode { E, S }
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        // The host has no keyboard: no key is ever down.
+        public static bool GetKeyDown(KeyCode key) { return false; }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
