@@ -259,7 +259,8 @@ public class Menu : MonoBehaviour
     }
     public void OnMoreGamesClick()
     {
-        AdsManager.Instance.ShowMoreGames();
+        if (AdsManager.Instance)
+            AdsManager.Instance.ShowMoreGames();
         GameAnalytics.NewDesignEvent("MENU:moregames");
     }
   
@@ -284,37 +285,37 @@ public class Menu : MonoBehaviour
         if (DailyBonusManager.obj.day == 1)
         {
             GameManager.AddCash(dailyCoins[0]);
-            AdsManager.Instance.ShowToast(dailyCoins[0] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[0] + " Cash Added Successfully");
         }
         else if (DailyBonusManager.obj.day == 2)
         {
             GameManager.AddCash(dailyCoins[1]);
-            AdsManager.Instance.ShowToast(dailyCoins[1] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[1] + " Cash Added Successfully");
         }
         else if (DailyBonusManager.obj.day == 3)
         {
             GameManager.AddCash(dailyCoins[2]);
-            AdsManager.Instance.ShowToast(dailyCoins[2] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[2] + " Cash Added Successfully");
         }
         else if (DailyBonusManager.obj.day == 4)
         {
             GameManager.AddCash(dailyCoins[3]);
-            AdsManager.Instance.ShowToast(dailyCoins[3] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[3] + " Cash Added Successfully");
         }
         else if (DailyBonusManager.obj.day == 5)
         {
             GameManager.AddCash(dailyCoins[4]);
-            AdsManager.Instance.ShowToast(dailyCoins[4] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[4] + " Cash Added Successfully");
         }
         else if (DailyBonusManager.obj.day == 6)
         {
             GameManager.AddCash(dailyCoins[5]);
-            AdsManager.Instance.ShowToast(dailyCoins[5] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[5] + " Cash Added Successfully");
         }
         else if (DailyBonusManager.obj.day >= 7)
         {
             GameManager.AddCash(dailyCoins[6]);
-            AdsManager.Instance.ShowToast(dailyCoins[6] + " Cash Added Successfully");
+            if (AdsManager.Instance) AdsManager.Instance.ShowToast(dailyCoins[6] + " Cash Added Successfully");
         }
     }
 

@@ -192,7 +192,8 @@ public class NewLcManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs on every completion, so unlock calls repeat for achievements already earned.
+    /// Runs on every completion, so unlock calls repeat for achievements already earned. The count
+    /// is capped at 10, so achievements 4 to 7 all unlock once every ramp is unlocked.
     /// </summary>
     void CheckAch()
     {
@@ -217,22 +218,22 @@ public class NewLcManager : MonoBehaviour {
             PlayGameServicesHandler.Instance.UnlockAchievement(3);
         }
 
-        if (PlayerPrefs.GetInt("TotalRampsUnlocked") > 10)
+        if (PlayerPrefs.GetInt("TotalRampsUnlocked") >= 10)
         {
             PlayGameServicesHandler.Instance.UnlockAchievement(4);
         }
 
-        if (PlayerPrefs.GetInt("TotalRampsUnlocked") > 12)
+        if (PlayerPrefs.GetInt("TotalRampsUnlocked") >= 10)
         {
             PlayGameServicesHandler.Instance.UnlockAchievement(5);
         }
 
-        if (PlayerPrefs.GetInt("TotalRampsUnlocked") > 14)
+        if (PlayerPrefs.GetInt("TotalRampsUnlocked") >= 10)
         {
             PlayGameServicesHandler.Instance.UnlockAchievement(6);
         }
 
-        if (PlayerPrefs.GetInt("TotalRampsUnlocked") >= 16)
+        if (PlayerPrefs.GetInt("TotalRampsUnlocked") >= 10)
         {
             PlayGameServicesHandler.Instance.UnlockAchievement(7);
         }
@@ -272,7 +273,7 @@ public class NewLcManager : MonoBehaviour {
         if (clickedButton == "Store")
         {
             storeObj.gameObject.SetActive(true);
-            GameAnalytics.NewDesignEvent("LC:Play");
+            GameAnalytics.NewDesignEvent("LC:Store");
         }
 
         if (clickedButton == "FreeCash")
@@ -398,15 +399,15 @@ public class NewLcManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Uses index count - 2 because ShowFinalLc has already advanced the count. For example, with
-    /// count 4 it pays completeCash[2], the level just cleared. The count must be at least 2.
+    /// Pays the cash of the level just cleared, SelectedRamp - 1, since ShowFinalLc may have
+    /// advanced the count. For example, after clearing ramp 3 it pays completeCash[2].
     /// </summary>
     public void LuckyReward()
     {
         doubleRewardObj.gameObject.SetActive(false);
         GameAnalytics.NewDesignEvent("LC:LuckyDoubleRewaed");
-        PlayerPrefs.SetInt("UltraRampAvailCash", (PlayerPrefs.GetInt("UltraRampAvailCash") + completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 2]));
-        AdsManager.Instance.ShowToast(completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked")-2] + " Cash Added Successfully");
+        PlayerPrefs.SetInt("UltraRampAvailCash", (PlayerPrefs.GetInt("UltraRampAvailCash") + completeCash[PlayerPrefs.GetInt("SelectedRamp") - 1]));
+        AdsManager.Instance.ShowToast(completeCash[PlayerPrefs.GetInt("SelectedRamp") - 1] + " Cash Added Successfully");
         PlayerPrefs.SetInt("SelectedRamp", PlayerPrefs.GetInt("TotalRampsUnlocked"));
         Application.LoadLevel("GamePlay");
     }
@@ -416,9 +417,9 @@ public class NewLcManager : MonoBehaviour {
     /// </summary>
     public void DoubleReward()
     {
-        PlayerPrefs.SetInt("UltraRampAvailCash", (PlayerPrefs.GetInt("UltraRampAvailCash") + completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 2]));
-        AdsManager.Instance.ShowToast(completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 2] + " Cash Added Successfully");
-        AdsManager.Instance.ShowToast(completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 2] + " Cash Added Successfully");
+        PlayerPrefs.SetInt("UltraRampAvailCash", (PlayerPrefs.GetInt("UltraRampAvailCash") + completeCash[PlayerPrefs.GetInt("SelectedRamp") - 1]));
+        AdsManager.Instance.ShowToast(completeCash[PlayerPrefs.GetInt("SelectedRamp") - 1] + " Cash Added Successfully");
+        AdsManager.Instance.ShowToast(completeCash[PlayerPrefs.GetInt("SelectedRamp") - 1] + " Cash Added Successfully");
     }
 
     /// <summary>

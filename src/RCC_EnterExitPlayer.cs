@@ -106,9 +106,9 @@ public class RCC_EnterExitPlayer : MonoBehaviour {
     }
 
     public void StartDrivePress () {
-        // This uses the hit stored by the last Update, and the hit object's name is the key into
-        // vehvalues.
-        var vv = hit.transform.gameObject;
+        // This uses the hit stored by the last Update. The vehicle the hit belongs to, as Update
+        // names it, gives the key into vehvalues.
+        var vv = hit.transform.GetComponentInParent<RCC_EnterExitCar> ().gameObject;
         // Hides the displayed vehicle so that only the spawned, driveable copy remains.
         vv.transform.parent.gameObject.SetActive (false);
 

@@ -44,7 +44,7 @@ public class GameplayStartTests : Level
     {
         Build();
         Assert.True(charInit.startButton.transform.parent.gameObject.activeSelf);
-        Assert.Equal("DisplayC2", PurchaseChecr.vname);
+        Assert.Equal("C2", PurchaseChecr.vname);
         var car = Drive();
         Assert.Equal("C2(Clone)", GameManager.SelectedVehicle);
         Assert.Equal(681f, car.transform.position.x);

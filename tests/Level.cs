@@ -46,8 +46,9 @@ public class Level : GameTest
             starter.mobilecontrols.SetActive(false);
             player = Host.Add<RCC_EnterExitPlayer>("Character");
             player.gameObject.AddComponent<CoverShooter.PlayerController>().charactercontrols = new GameObject("charactercontrols");
-            var display = Host.Add<RCC_EnterExitCar>("DisplayC2");
-            Child(display.gameObject, "C2").AddComponent<BoxCollider>().center = new Vector3(0, 0, 1.5f);
+            var display = Child(new GameObject("DisplayC2"), "C2");
+            display.AddComponent<RCC_EnterExitCar>();
+            Child(display, "Body").AddComponent<BoxCollider>().center = new Vector3(0, 0, 1.5f);
 
             if (scene == "TutorialScene") Host.Add<TutorialManager>();
             charInit = Host.Add<CharInit>();

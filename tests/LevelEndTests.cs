@@ -88,6 +88,7 @@ public class LevelEndTests : Level
         lc.ButtonActions("levelClearNoThanks");
         Assert.Equal(after, PlayerPrefs.GetInt("TotalRampsUnlocked"));
         Assert.Equal(paid, GameManager.GetAvailableCash());
+        Assert.Equal(after == 10, Social.achievements.ContainsKey("ach7"));
     }
 
     [Theory]
