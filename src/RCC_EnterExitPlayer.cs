@@ -97,27 +97,27 @@ public class RCC_EnterExitPlayer : MonoBehaviour {
 
     }
 
-    void CheckStatus (bool stat, string vvname) {
+    void CheckStatus (bool stat, string vehicleName) {
         // This runs every frame. PurchaseChecr.vname holds the name of the vehicle in view, or an
         // empty string when none is, and the start button's parent panel is shown only while a
         // vehicle is in view.
-        PurchaseChecr.vname = vvname;
+        PurchaseChecr.vname = vehicleName;
         lockset.SetActive (stat);
     }
 
     public void StartDrivePress () {
         // This uses the hit stored by the last Update. The vehicle the hit belongs to, as Update
         // names it, gives the key into vehvalues.
-        var vv = hit.transform.GetComponentInParent<RCC_EnterExitCar> ().gameObject;
+        var vehicle = hit.transform.GetComponentInParent<RCC_EnterExitCar> ().gameObject;
         // Hides the displayed vehicle so that only the spawned, driveable copy remains.
-        vv.transform.parent.gameObject.SetActive (false);
+        vehicle.transform.parent.gameObject.SetActive (false);
 
-        Debug.Log ("Vehicle Name" + vv.name);
+        Debug.Log ("Vehicle Name" + vehicle.name);
 
         RVehicleStarter.obj.carcamera.SetActive(true);
-        var i = RVehicleStarter.obj.vehvalues [vv.name];
+        var i = RVehicleStarter.obj.vehvalues [vehicle.name];
 
-        _selectedname = vv.name;
+        _selectedname = vehicle.name;
 
         // Kept static so that ReplayDrive can spawn the same prefab after the scene reloads.
         originalgo = RVehicleStarter.obj.vehicleprefabs [i];
