@@ -108,7 +108,7 @@ public class CharInit : MonoBehaviour
 				originalgo = RVehicleStarter.obj.vehicleprefabs[vehiclenumberselected];
 
 
-				GameObject newgo = (GameObject)Instantiate(originalgo, new Vector3(681, 2358.38f, 471.8f), originalgo.transform.rotation);
+				GameObject newgo = Instantiate(originalgo, new Vector3(681, 2358.38f, 471.8f), originalgo.transform.rotation);
 				// GetComponentInParent checks the object itself first, then its parents.
 				GameObject vehiclecontroller = newgo.transform.GetComponentInParent<RCC_CarControllerV3> ().gameObject;
 				// If nothing handles Act, DontRequireReceiver keeps this from logging an error.

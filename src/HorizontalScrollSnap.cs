@@ -54,8 +54,7 @@ public class HorizontalScrollSnap : MonoBehaviour {
         
         Debug.Log("aaaaaaaaa");
         // bttn needs at least two entries, since the spacing is read from the first pair.
-        int bttnlength = bttn.Length;
-		distance = new float[bttnlength];
+		distance = new float[bttn.Length];
 
 		//Get distance between buttons
 		bttndistance = (int)Mathf.Abs(bttn[1].GetComponent<RectTransform>().anchoredPosition.x - bttn[0].GetComponent<RectTransform>().anchoredPosition.x);
@@ -126,9 +125,7 @@ public class HorizontalScrollSnap : MonoBehaviour {
         // Each frame closes 10 * deltaTime of the remaining gap, so at 60 fps about a sixth; this
         // eases in and never overshoots.
         float newX = Mathf.Lerp(panel.anchoredPosition.x, position, Time.deltaTime * 10f);
-        Vector2 newPostion = new Vector2(newX, panel.anchoredPosition.y);
-
-        panel.anchoredPosition = newPostion;
+        panel.anchoredPosition = new Vector2(newX, panel.anchoredPosition.y);
 
         for (int i = 0; i < bttn.Length; i++)
         {

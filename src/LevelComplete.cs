@@ -241,22 +241,17 @@ public class LevelComplete : MonoBehaviour
     }
     public void OnNextClick()
     {
-        int LCCount = GetLCCount();
+        GetLCCount();
 
-        bool noads = false;
         MoveToGame();
 
     }
 
     public void OnRetryClick()
     {
-        int LCCount = GetLCCount();
+        GetLCCount();
 
-        bool noads = false;
-        if (!noads)
-        {
-            MoveToGame();
-        }
+        MoveToGame();
     }
     /// <summary>
     /// Clears the replay flag and the stunt state before reloading the level recorded in Start.

@@ -46,8 +46,8 @@ public class NewLcManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        Debug.Log(Mathf.RoundToInt(1750));
-        Debug.Log(Mathf.RoundToInt(1750) - 3500);
+        Debug.Log(1750);
+        Debug.Log(1750 - 3500);
         tempForPopuPs = true;
     }
 	
@@ -120,8 +120,6 @@ public class NewLcManager : MonoBehaviour {
         PlayerPrefs.SetInt("UltraRampAvailCash", (PlayerPrefs.GetInt("UltraRampAvailCash") + completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1]));
         // Integer Random.Range excludes the maximum, so temrandom is 2, 3 or 4.
         int temrandom = Random.Range(2, 5);
-        // The division is on ints before rounding, so 1000 / 3 gives 333.
-        int temCash = Mathf.RoundToInt(completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1] / temrandom);
         if(PlayerPrefs.GetInt("TotalRampsUnlocked") == 1)
         {
             skillText.text = "200";
@@ -429,16 +427,13 @@ public class NewLcManager : MonoBehaviour {
     /// </summary>
     public void LevelClearDoubleCash()
     {
-        int temCash;
         if (PlayerPrefs.GetInt("SelectedRamp") == PlayerPrefs.GetInt("TotalRampsUnlocked"))
         {
-            temCash = completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1] * 3;
-            completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1] = temCash;
+            completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1] *= 3;
         }
         else
         {
-            temCash = 500;
-            completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1] = temCash;
+            completeCash[PlayerPrefs.GetInt("TotalRampsUnlocked") - 1] = 500;
         }
         
         
