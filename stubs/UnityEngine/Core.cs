@@ -179,7 +179,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion rotation = Quaternion.identity;
+        public Quaternion rotation;
 
         // A world position is the parent's position plus the local one; rotation and scale stay local.
         public Vector3 position
